@@ -1,0 +1,12 @@
+using Dapper;
+
+namespace GenericApp
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    class UserData
+    {
+        
+    }
+}
