@@ -31,10 +31,11 @@ namespace GenericApp
             menuList.Add(page4);
             menuList.Add(page5);
 
-            // Only an explicit false shows the request list. A null value, or any value that
-            // converts to true, opens the approver screen. The Properties indexer throws if the
-            // key has never been set.
-            if (App.Current.Properties[CTE.SESSION_IS_AUTORIZATOR] != null && !Convert.ToBoolean(App.Current.Properties[CTE.SESSION_IS_AUTORIZATOR]))
+            // Only an explicit false shows the request list. A null or missing value, or any value
+            // that converts to true, opens the approver screen.
+            App.Current.Properties.TryGetValue(CTE.SESSION_IS_AUTORIZATOR, out object isAutorizator);
+            App.Current.Properties.TryGetValue(CTE.SESSION_USER_CODE, out object userCode);
+            if (isAutorizator != null && !Convert.ToBoolean(isAutorizator))
             {
                 navigationDrawerList.ItemsSource = menuList;
                 Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(RequestView)))
@@ -54,9 +55,9 @@ namespace GenericApp
             }
 
             // Without a stored user code the label keeps its empty text.
-            if (App.Current.Properties[CTE.SESSION_USER_CODE] != null)
+            if (userCode != null)
             {
-                userLogged.Text = App.Current.Properties[CTE.SESSION_USER_CODE].ToString();
+                userLogged.Text = userCode.ToString();
             }
        }
 

@@ -24,6 +24,7 @@ namespace GenericApp.ContentPages
             login = new LoginPage(ifazLoginManager);
             create = new CreateAccountPage(ifazLoginManager);
             this.Children.Add(login);
+            this.Children.Add(create);
 
 
             // message from account creation and display the login page again

@@ -219,5 +219,48 @@ namespace GenericApp.Controllers
 
             }
         }
+
+        /// <summary>
+        /// Sends a new request (SOLICITUD_ID 0) or the changes to one in CAPTURA. Returns null on a
+        /// non-200 status or any exception.
+        /// </summary>
+        public static Task<RETURN_DATA> Guardar(SolicitudModel model)
+        {
+            return SendRequest("/api/Solicitud/Guardar", model);
+        }
+
+        /// <summary>
+        /// Sends the approver's answer: ESTATUS_SOLICITUD "APROBADA", or "CAPTURA" to send the
+        /// request back to the employee. Returns null on failure.
+        /// </summary>
+        public static Task<RETURN_DATA> Autorizar(SolicitudModel model)
+        {
+            return SendRequest("/api/Solicitud/Autorizar", model);
+        }
+
+        async static Task<RETURN_DATA> SendRequest(string api, SolicitudModel model)
+        {
+            try
+            {
+                var restURL = CTE.SERVER_URL.TrimEnd('/') + api;
+                model.USER_CODE = App.Current.Properties[CTE.SESSION_USER_CODE].ToString();
+                var content = new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, "application/json");
+                var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
+                var client = new HttpClient();
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
+                var result = await client.PostAsync(restURL, content);
+
+                if ((int)result.StatusCode == 200)
+                {
+                    return JsonConvert.DeserializeObject<RETURN_DATA>(await result.Content.ReadAsStringAsync());
+                }
+                return null;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
     }
 }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using GenericApp.ViewModels;
 using GenericApp.Models;
 using GenericApp.Code;
-using GenericApp.Api;
 
 namespace GenericApp.Views
 {

@@ -1,0 +1,10 @@
+namespace GenericApp.Code
+{
+    /// <summary>
+    /// Ends the app.
+    /// </summary>
+    public interface IExitInterfaceMethods
+    {
+        void CloseApp();
+    }
+}
