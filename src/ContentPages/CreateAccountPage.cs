@@ -92,6 +92,7 @@ namespace GenericApp.ContentPages
             });
             layout.Children.Add(confirmPassword);
             layout.Children.Add(loginButton);
+            layout.Children.Add(cancelButton);
 
 
             Content = layout;

@@ -166,8 +166,8 @@ namespace GenericApp.ContentPages
             // step only while every check change raises this event.
             passwordVisible.CheckedChanged += OnPasswordVisibleChanged;
 
-            // The checkbox is added after the layout is built, so it appears below the sign-in
-            // button.
+            // The checkbox and the create-account button are added after the layout is built, so
+            // they appear below the sign-in button.
             Content = new StackLayout
             {
                 Padding = new Thickness(10, 40, 10, 10),
@@ -185,6 +185,7 @@ namespace GenericApp.ContentPages
                 }
             };
             ((StackLayout)Content).Children.Add(passwordVisible);
+            ((StackLayout)Content).Children.Add(registerButton);
         }
 
         private void OnPasswordVisibleChanged(object sender, EventArgs e)

@@ -43,11 +43,47 @@ namespace FormsConsole
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("es-MX");
             dataFolder = dataFolder ?? Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             Ui = new UiThread();
+            Ui.Worked += ShowVisiblePages;
             Device.PlatformServices = new PlatformServices();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
             DependencyService.RegisterSingleton<IDeserializer>(new PropertiesFile(Path.Combine(dataFolder, "GenericApp.properties.json")));
             UserDialogs.Instance = new LoadingDialog();
+        }
+
+        /// <summary>
+        /// The pages on screen, from the application's main page down to the one in front.
+        /// </summary>
+        internal static List<Page> Shown { get; private set; } = new List<Page>();
+
+        /// <summary>
+        /// What a renderer does after each change: the pages on screen are enabled for the
+        /// platform (so their alerts show) and get Appearing; those no longer there, Disappearing.
+        /// </summary>
+        static void ShowVisiblePages()
+        {
+            var visible = new List<Page>();
+            for (var page = Application.Current?.MainPage; page != null; page = Child(page))
+                visible.Add(page);
+            foreach (var gone in Shown.Except(visible))
+                gone.SendDisappearing();
+            foreach (var page in visible)
+            {
+                page.IsPlatformEnabled = true;
+                page.SendAppearing();
+            }
+            Shown = visible;
+        }
+
+        static Page Child(Page page)
+        {
+            switch (page)
+            {
+                case MasterDetailPage menu: return menu.IsPresented ? menu.Master : menu.Detail;
+                case NavigationPage navigation: return navigation.CurrentPage;
+                case CarouselPage carousel: return carousel.CurrentPage;
+                default: return null;
+            }
         }
 
         internal static void Quit()

@@ -15,7 +15,6 @@ namespace FormsConsole
     {
         readonly List<Element> elements = new List<Element>();
         readonly Queue<AlertArguments> alerts = new Queue<AlertArguments>();
-        List<Page> shown = new List<Page>();
         StringBuilder text;
 
         public Screen()
@@ -28,27 +27,11 @@ namespace FormsConsole
         /// </summary>
         public string Render()
         {
-            var app = Application.Current;
             elements.Clear();
             text = new StringBuilder();
-            if (app?.MainPage == null)
+            if (Phone.Shown.Count == 0)
                 return "";
-            var visible = new List<Page>();
-            var page = app.MainPage;
-            while (page != null)
-            {
-                visible.Add(page);
-                page = Child(page);
-            }
-            foreach (var gone in shown.Except(visible))
-                gone.SendDisappearing();
-            foreach (var now in visible)
-            {
-                now.IsPlatformEnabled = true;
-                now.SendAppearing();
-            }
-            shown = visible;
-
+            var visible = Phone.Shown;
             var top = visible.Last();
             var drawer = visible.OfType<MasterDetailPage>().FirstOrDefault();
             text.AppendLine("==== " + (drawer != null ? "[menu] " : "") + top.Title + " ====");
@@ -60,17 +43,6 @@ namespace FormsConsole
                 text.AppendLine(alert.Accept == null ? "     [" + alert.Cancel + "]" : "     [1] " + alert.Accept + "   [2] " + alert.Cancel);
             }
             return text.ToString();
-        }
-
-        static Page Child(Page page)
-        {
-            switch (page)
-            {
-                case MasterDetailPage menu: return menu.IsPresented ? menu.Master : menu.Detail;
-                case NavigationPage navigation: return navigation.CurrentPage;
-                case CarouselPage carousel: return carousel.CurrentPage;
-                default: return null;
-            }
         }
 
         void Walk(Element element)
@@ -148,7 +120,7 @@ namespace FormsConsole
                 alert.SetResult(answer);
                 return true;
             }
-            var menu = shown.OfType<MasterDetailPage>().FirstOrDefault();
+            var menu = Phone.Shown.OfType<MasterDetailPage>().FirstOrDefault();
             switch (line)
             {
                 case "menu":
@@ -161,7 +133,7 @@ namespace FormsConsole
                         Phone.Quit();
                     return true;
                 case "refresh":
-                    var list = shown.Last().Descendants().OfType<ListView>().FirstOrDefault(l => l.IsPullToRefreshEnabled);
+                    var list = Phone.Shown.Last().Descendants().OfType<ListView>().FirstOrDefault(l => l.IsPullToRefreshEnabled);
                     if (list == null)
                         return false;
                     ((IListViewController)list).SendRefreshing();
