@@ -193,7 +193,7 @@ namespace GenericApp.ContentPages
                         if (returnData.Code == CTE.CTE_TRANSACCION_CORRECTA)
                         {
                             //borramos la información de MEMORIA local
-                            await App.Database.SendDataDeleteSolicitudAsync(item.SOLICITUD_ID);
+                            await App.Database.SendDataDeleteItemAsync(item);
                             iTotalOk += 1;
                         }
                         else

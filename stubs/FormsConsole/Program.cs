@@ -29,6 +29,7 @@ namespace FormsConsole
                     changed.Set();
             };
             Screen screen = null;
+            var acted = false;
             Phone.Ui.Post(_ =>
             {
                 screen = new Screen();
@@ -44,7 +45,9 @@ namespace FormsConsole
                     Phone.Ui.Send(_ =>
                     {
                         if (!screen.Handle(command))
-                            Console.WriteLine("?");
+                            Console.Write("?\n> ");
+                        else
+                            acted = true;
                     }, null);
                 }
                 Phone.Quit();
@@ -66,8 +69,9 @@ namespace FormsConsole
                     page = screen.Render();
                     Application.Current?.SavePropertiesAsync();
                 }, null);
-                if (page != last && !ended.IsSet)
+                if ((page != last || acted) && !ended.IsSet)
                     Console.Write(page + "> ");
+                acted = false;
                 last = page;
             }
             Phone.Ui.Send(_ => Application.Current?.SavePropertiesAsync(), null);
