@@ -80,10 +80,12 @@ namespace FormsConsole
                         var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
                         var cell = (Cell)template.CreateContent();
                         cell.BindingContext = item;
-                        var row = new Screen();
-                        row.text = new StringBuilder();
-                        row.Walk(((ViewCell)cell).View);
-                        Number(new Row(list, index++), row.text.ToString().Trim().Replace(Environment.NewLine, " | "));
+                        var page = text;
+                        text = new StringBuilder();
+                        Walk(((ViewCell)cell).View);
+                        var row = text.ToString().Trim().Replace(Environment.NewLine, " | ");
+                        text = page;
+                        Number(new Row(list, index++), row);
                     }
                     if (index == 0)
                         text.AppendLine("(lista vacía)");
