@@ -195,11 +195,12 @@ namespace GenericApp
         {
             try
             {
-                // Any exception becomes false, the same result as when no row matched.
+                // An exception is shown, as Insert and Update do, and then gives false.
                 return Con.Delete(this);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
                 return false;
             }
             finally

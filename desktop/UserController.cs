@@ -66,7 +66,7 @@ namespace GenericApp
 
             try
             {
-                rv.Value = Connection.Query<User>(sql, new { id }).SingleOrDefault();
+                rv.Value = Connection.Query<User>(sql, new { Id = id }).SingleOrDefault();
                 return rv;
             }
             catch (Exception Ex)
@@ -90,7 +90,7 @@ namespace GenericApp
         {
             try
             {
-                return Connection.Query<User>("SELECT * From Users WHERE Username = @Username", new { username }).SingleOrDefault();
+                return Connection.Query<User>("SELECT * From Users WHERE Username = @Username", new { Username = username }).SingleOrDefault();
 
             }
             catch (Exception)

@@ -94,6 +94,9 @@ namespace GenericApp
                 Master master = new Master();
 
                 dgMaster.ItemsSource = master.ReadByGroupID(GetSelectedGroupID());
+
+                // The details shown belonged to a master of the list just replaced.
+                dgDetail.ItemsSource = null;
             }
         }
 

@@ -34,6 +34,8 @@ namespace GenericApp
 
         void timer_Tick(object sender, EventArgs e)
         {
+            // One tick starts the fade-out; a running timer would keep the closed window alive.
+            ((DispatcherTimer)sender).Stop();
             Close();
 
         }
