@@ -65,8 +65,8 @@ namespace GenericApp
         {
             var item = (MasterPageItem)e.SelectedItem;
 
-            // The confirmation is queued without waiting, so execution continues below and
-            // replaces Detail with this item's TargetType before the user answers.
+            // The confirmation is queued without waiting; only the answer acts, so Detail stays as
+            // it is.
             if (item != null && item.Id == 4)
             {
                 Device.BeginInvokeOnMainThread(async () =>
@@ -84,6 +84,7 @@ namespace GenericApp
                         App.Current.Logout();
                     }
                 });
+                return;
             }
             // A null selection is skipped; it happens when the selection is cleared.
             if (item == null)

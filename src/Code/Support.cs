@@ -19,10 +19,11 @@ namespace GenericApp.Code
                 { "username", username },
                 { "password", password }
             });
+            using var client = new HttpClient();
             HttpResponseMessage response;
             try
             {
-                response = await new HttpClient().PostAsync(url, form);
+                response = await client.PostAsync(url, form);
             }
             catch (HttpRequestException)
             {

@@ -6,8 +6,8 @@ using GenericApp.Models;
 namespace GenericApp.ContentPages
 {
     /// <summary>
-    /// Account-creation page in the login carousel. Every entry must be non-empty before the main
-    /// page is shown.
+    /// Account-creation page in the login carousel. Every entry must be non-empty, and the password
+    /// confirmed, before the main page is shown.
     /// </summary>
     public class CreateAccountPage : ContentPage
     {
@@ -31,6 +31,10 @@ namespace GenericApp.ContentPages
                 if(string.IsNullOrEmpty(username.Text) || string.IsNullOrEmpty(password.Text) || string.IsNullOrEmpty(confirmPassword.Text))
                 {
                     DisplayAlert("Aviso", "Captura la clave y el password", "Reintentar");
+                }
+                else if (password.Text != confirmPassword.Text)
+                {
+                    DisplayAlert("Aviso", "El password y su confirmación no coinciden", "Reintentar");
                 }
                 else
                 {

@@ -162,12 +162,12 @@ namespace GenericApp.ContentPages
                     var content = new StringContent(json, Encoding.UTF8, "application/json");
 
                     // Each request uses its own client, carrying the JSON Accept header and the
-                    // session bearer token.
-                    HttpClient httpClient2 = new HttpClient();
+                    // session bearer token; it is released after this receipt.
+                    using HttpClient httpClient2 = new HttpClient();
                     httpClient2.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     httpClient2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                    var response = await httpClient2.PostAsync(sUrl, content);
+                    using var response = await httpClient2.PostAsync(sUrl, content);
 
                     // A non-success status counts neither as sent nor as rejected. The receipt
                     // stays stored and is retried on the next send.
@@ -211,6 +211,8 @@ namespace GenericApp.ContentPages
             }
             catch (Exception)
             {
+                UserDialogs.Instance.HideLoading();
+                await DisplayAlert("Aviso", "No se pudo enviar la información al servidor", "Ok");
             }
             finally
             {

@@ -70,13 +70,13 @@ namespace GenericApp.ContentPages
                             }), System.Text.Encoding.UTF8, "application/json");
 
                         // Configura encabezado con Token
-                        HttpClient httpClient = new HttpClient();
+                        using HttpClient httpClient = new HttpClient();
                         httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                         // The profile endpoint is authorized with the token just issued, not with
                         // the credentials.
                         httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                        HttpResponseMessage response = await httpClient.PostAsync(url, content);
+                        using HttpResponseMessage response = await httpClient.PostAsync(url, content);
                         // If this request fails or returns an empty profile, sign-in still goes
                         // ahead. The user stays a non-approver because the flag was reset to false
                         // above.

@@ -33,10 +33,10 @@ namespace GenericApp.Controllers
                 });
                 var content = new StringContent(jsonData, Encoding.UTF8, "application/json");
                 var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
-                var result = await client.PostAsync(restURL, content);
+                using var result = await client.PostAsync(restURL, content);
 
                 var resultStatusCode = (int)result.StatusCode;
                 if (resultStatusCode == 200)
@@ -101,10 +101,10 @@ namespace GenericApp.Controllers
                 });
                 var content = new StringContent(jsonData, Encoding.UTF8, "application/json");
                 var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
-                var result = await client.PostAsync(restURL, content);
+                using var result = await client.PostAsync(restURL, content);
 
                 var resultStatusCode = (int)result.StatusCode;
                 if (resultStatusCode == 200)
@@ -141,10 +141,10 @@ namespace GenericApp.Controllers
 				});
 				var content = new StringContent(jsonData, Encoding.UTF8, "application/json");
 				var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
-				var client = new HttpClient();
+				using var client = new HttpClient();
 				client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
-				var result = await client.PostAsync(restURL, content);
+				using var result = await client.PostAsync(restURL, content);
 
 				var resultStatusCode = (int)result.StatusCode;
 				if (resultStatusCode == 200)
@@ -179,10 +179,10 @@ namespace GenericApp.Controllers
                 });
                 var content = new StringContent(jsonData, Encoding.UTF8, "application/json");
                 var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
-                var result = await client.PostAsync(restURL, content);
+                using var result = await client.PostAsync(restURL, content);
 
 
                 var resultStatusCode = (int)result.StatusCode;
@@ -246,10 +246,10 @@ namespace GenericApp.Controllers
                 model.USER_CODE = App.Current.Properties[CTE.SESSION_USER_CODE].ToString();
                 var content = new StringContent(JsonConvert.SerializeObject(model), Encoding.UTF8, "application/json");
                 var strToken = App.Current.Properties[CTE.SESSION_TOKEN].ToString();
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
-                var result = await client.PostAsync(restURL, content);
+                using var result = await client.PostAsync(restURL, content);
 
                 if ((int)result.StatusCode == 200)
                 {

@@ -117,8 +117,7 @@ namespace GenericApp.ViewModels
             }
         }
         /// <summary>
-        /// Fills slot 1; any exception is swallowed, so a failed capture leaves the slot as it was
-        /// or half set.
+        /// Fills slot 1; any exception shows its message, as CopyPhotoAsync does.
         /// </summary>
         async Task SacarFotoAction()
         {
@@ -150,9 +149,9 @@ namespace GenericApp.ViewModels
                 // slot 1 again.
                 await CopyPhotoAsync(photo, 1);
             }
-            catch (Exception)
+            catch (Exception exe)
             {
-
+                UserDialogs.Instance.Alert(exe.Message, "Error", "ok");
             }
         }
         /// <summary>
@@ -185,9 +184,9 @@ namespace GenericApp.ViewModels
                 HasImage2 = true;
                 await CopyPhotoAsync(photo, 2);
             }
-            catch (Exception)
+            catch (Exception exe)
             {
-
+                UserDialogs.Instance.Alert(exe.Message, "Error", "ok");
             }
         }
 
@@ -245,8 +244,9 @@ namespace GenericApp.ViewModels
                     await srcStream.CopyToAsync(fileDest);
                     fileDest.Dispose();
                     fileDest = null;
-                    // Only FileName is set, even for slot 2.
-                    FileName = photoFileName;
+                    // Slot 2 keeps its own name in FileName2.
+                    if (imagen == 2) FileName2 = photoFileName;
+                    else FileName = photoFileName;
 
                     // A second stream is opened because srcStream was read to its end by the copy
                     // above.

@@ -46,18 +46,18 @@ namespace GenericApp.ViewModels
         public async Task DoWork()
         {
             // A new collection is bound first, so a refresh empties the list before new data
-            // arrives.
-            Items = new ObservableCollection<SolicitudModel>();
+            // arrives; each load fills only its own.
+            var requests = Items = new ObservableCollection<SolicitudModel>();
             await CallBackend.ViewAuthorizerRequests((data) =>
             {
                 foreach (var dataItem in data)
                 {
-                    Items.Add(dataItem);
+                    requests.Add(dataItem);
                 }                
             });
             // Runs after the backend call, so an empty result, whatever its reason, shows the
             // notice.
-            if (Items.Count == 0)
+            if (requests.Count == 0)
                 await App.Current.MainPage.DisplayAlert("Aviso", "No hay solicitudes pendientes de autorizar", "Ok");
         }
 

@@ -44,14 +44,15 @@ namespace GenericApp.ViewModels
         
         public async Task DoWork()
         {
-            // Replaced on each load, so results from an earlier call are dropped and not merged.
-            Items = new ObservableCollection<SolicitudModel>();
+            // Replaced on each load, and each load fills only its own, so results from an earlier
+            // call are dropped and not merged.
+            var requests = Items = new ObservableCollection<SolicitudModel>();
             // Unlike AuthorizerViewModel, an empty history shows no notice.
             await CallBackend.MyRequests((data) =>
             {
                 foreach (var dataItem in data)
                 {
-                    Items.Add(dataItem);
+                    requests.Add(dataItem);
                 }                
             });
             

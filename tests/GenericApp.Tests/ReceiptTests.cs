@@ -50,6 +50,7 @@ namespace GenericApp.Tests
 
             StopServer();
             Tap("Enviar");
+            Alert("No se pudo enviar la información al servidor").SetResult(false);
             WaitFor(() => Button("Enviar").IsEnabled);
             Assert.Single(App.Database.ComprobacionesPorEnviar().Result);
         }

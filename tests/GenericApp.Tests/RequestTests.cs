@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using GenericApp.Models;
 using GenericApp.Views;
 using Xamarin.Forms;
@@ -23,6 +24,11 @@ namespace GenericApp.Tests
             return (AddRequestForTravel)Front;
         }
 
+        /// <summary>
+        /// A refresh while the last load still runs: both loads go out before either answers.
+        /// </summary>
+        static void LoadTwiceAtOnce(System.Func<Task> load) => Task.WhenAll(Ui(() => new[] { load(), load() })).Wait();
+
         bool Editable => Ui(() => Button("Enviar solicitud").IsVisible && !Front.Descendants().OfType<Entry>().First().IsReadOnly);
 
         [Fact]
@@ -40,6 +46,9 @@ namespace GenericApp.Tests
             var before = Ui(() => list.ItemsSource);
             Ui(() => ((IListViewController)list).SendRefreshing());
             WaitFor(() => list.ItemsSource != before && !list.IsRefreshing && Rows<SolicitudModel>().Count == 5, "refresh");
+
+            LoadTwiceAtOnce(((ViewModels.RequestHistoryViewModel)Front.BindingContext).DoWork);
+            Assert.Equal(5, Rows<SolicitudModel>().Count);
         }
 
         [Fact]
@@ -130,10 +139,12 @@ namespace GenericApp.Tests
         }
 
         [Fact]
-        public void ApproverWithNoRequestsGetsTheNotice()
+        public void ApproverListLoadsEachRequestOnceAndWhenEmptyGivesTheNotice()
         {
             SignIn("autorizador1");
             WaitForRows(6);
+            LoadTwiceAtOnce(((ViewModels.AuthorizerViewModel)Front.BindingContext).DoWork);
+            Assert.Equal(6, Rows<SolicitudModel>().Count);
             StopServer();
             Ui(() => ((IListViewController)Front.Descendants().OfType<ListView>().First()).SendRefreshing());
             Alert("No hay solicitudes pendientes de autorizar").SetResult(false);

@@ -122,6 +122,7 @@ namespace GenericApp.Tests
             Alert("Deseas cerrar la sesión?").SetResult(false);
             NoAlert("Deseas cerrar la sesión?");
             Assert.Same(menu, app.MainPage);
+            Assert.IsType<RequestView>(Ui(() => ((NavigationPage)menu.Detail).CurrentPage));
 
             Ui(() => menu.IsPresented = true);
             TapRow(0);
