@@ -7,7 +7,7 @@ using Xunit;
 namespace GenericApp.Tests
 {
     /// <summary>
-    /// Job 9: "Enviar comprobaciones pendientes" sends the receipts kept in the app's local file.
+    /// "Enviar comprobaciones pendientes" sends the receipts kept in the app's local file.
     /// </summary>
     public class ReceiptTests : PhoneTest
     {

@@ -8,8 +8,8 @@ using Xunit;
 namespace GenericApp.Tests
 {
     /// <summary>
-    /// Jobs 5-8 and 13: the employee's list, the request page (new, modify, consult), the
-    /// approver's list and its answers, PrePublish.
+    /// The employee's list, the request page (new, modify, consult), the approver's list and its
+    /// answers, PrePublish.
     /// </summary>
     public class RequestTests : PhoneTest
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace GenericApp.Tests
 {
     /// <summary>
-    /// Jobs 1-4 and 10-12: start, sign in, create account, the drawer, logout, about, back.
+    /// Start, sign in, create account, the drawer, logout, about, back.
     /// </summary>
     public class SessionTests : PhoneTest
     {
