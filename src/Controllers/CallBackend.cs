@@ -3,6 +3,7 @@ using GenericApp.Models;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -38,10 +39,8 @@ namespace GenericApp.Controllers
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
                 using var result = await client.PostAsync(restURL, content);
 
-                var resultStatusCode = (int)result.StatusCode;
-                if (resultStatusCode == 200)
+                if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    result.Content.ReadAsStringAsync();
                     var data = JsonConvert.DeserializeObject<IEnumerable<SolicitudModel>>(await result.Content.ReadAsStringAsync());
                     if (data != null)
                     {
@@ -77,7 +76,7 @@ namespace GenericApp.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -106,8 +105,7 @@ namespace GenericApp.Controllers
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
                 using var result = await client.PostAsync(restURL, content);
 
-                var resultStatusCode = (int)result.StatusCode;
-                if (resultStatusCode == 200)
+                if (result.StatusCode == HttpStatusCode.OK)
                 {
                     var data = JsonConvert.DeserializeObject<string>(await result.Content.ReadAsStringAsync());
                     if (data != null)
@@ -118,7 +116,7 @@ namespace GenericApp.Controllers
                 return "";
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return "";
             }
@@ -146,17 +144,14 @@ namespace GenericApp.Controllers
 				client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
 				using var result = await client.PostAsync(restURL, content);
 
-				var resultStatusCode = (int)result.StatusCode;
-				if (resultStatusCode == 200)
+				if (result.StatusCode == HttpStatusCode.OK)
 				{
-                    result.Content.ReadAsStringAsync();
-					var data = JsonConvert.DeserializeObject<SolicitudModel>(await result.Content.ReadAsStringAsync());
-					return data;
+					return JsonConvert.DeserializeObject<SolicitudModel>(await result.Content.ReadAsStringAsync());
 				}
 				return null;
 
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
                 return null;
 			}
@@ -185,10 +180,8 @@ namespace GenericApp.Controllers
                 using var result = await client.PostAsync(restURL, content);
 
 
-                var resultStatusCode = (int)result.StatusCode;
-                if (resultStatusCode == 200)
+                if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    result.Content.ReadAsStringAsync();
                     var data = JsonConvert.DeserializeObject<IEnumerable<SolicitudModel>>(await result.Content.ReadAsStringAsync());
                     foreach (var item in data)
                     {
@@ -214,7 +207,7 @@ namespace GenericApp.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -251,7 +244,7 @@ namespace GenericApp.Controllers
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", strToken);
                 using var result = await client.PostAsync(restURL, content);
 
-                if ((int)result.StatusCode == 200)
+                if (result.StatusCode == HttpStatusCode.OK)
                 {
                     return JsonConvert.DeserializeObject<RETURN_DATA>(await result.Content.ReadAsStringAsync());
                 }
