@@ -20,16 +20,16 @@ namespace GenericApp
             imageLogo.Source = ImageSource.FromResource("GenericApp.Resources.Images.jalrarel1.png");
             BackgroundColor = Color.White;
             menuList = new List<MasterPageItem>();
-            var page1 = new MasterPageItem() { Id = MIS_SOLICITUDES, Title = "Mis Solicitudes", Icon = "log_icon.png", TargetType = typeof(RequestView) };
-            var page2 = new MasterPageItem { Id = COMPROBAR_GASTOS, Title = "Comprobar gastos", Icon = "log_icon.png", TargetType = typeof(PageAbout) };
-            var page4 = new MasterPageItem { Id = CERRAR_SESION, Title = "Cerrar sesión", Icon = "exit_icon.png", TargetType = typeof(PageAbout) };
-            var page5 = new MasterPageItem { Id = ACERCA_ESTA_APP, Title = "Acerca de esta App", Icon = "info_icon.png", TargetType = typeof(PageAbout) };
-            var page6 = new MasterPageItem { Id = ENVIAR_INFORMACION_PENDIENTE, Title = "Enviar comprobaciones pendientes", Icon = "log_icon.png", TargetType = typeof(EnviarInformacionPendiente) };
+            var misSolicitudes = new MasterPageItem() { Id = MIS_SOLICITUDES, Title = "Mis Solicitudes", Icon = "log_icon.png", TargetType = typeof(RequestView) };
+            var comprobarGastos = new MasterPageItem { Id = COMPROBAR_GASTOS, Title = "Comprobar gastos", Icon = "log_icon.png", TargetType = typeof(PageAbout) };
+            var cerrarSesion = new MasterPageItem { Id = CERRAR_SESION, Title = "Cerrar sesión", Icon = "exit_icon.png", TargetType = typeof(PageAbout) };
+            var acercaEstaApp = new MasterPageItem { Id = ACERCA_ESTA_APP, Title = "Acerca de esta App", Icon = "info_icon.png", TargetType = typeof(PageAbout) };
+            var enviarInformacionPendiente = new MasterPageItem { Id = ENVIAR_INFORMACION_PENDIENTE, Title = "Enviar comprobaciones pendientes", Icon = "log_icon.png", TargetType = typeof(EnviarInformacionPendiente) };
             // The order of these Add calls is the order of rows in the drawer.
-            menuList.Add(page1);
-            menuList.Add(page6);
-            menuList.Add(page4);
-            menuList.Add(page5);
+            menuList.Add(misSolicitudes);
+            menuList.Add(enviarInformacionPendiente);
+            menuList.Add(cerrarSesion);
+            menuList.Add(acercaEstaApp);
 
             // Only an explicit false shows the request list. A null or missing value, or any value
             // that converts to true, opens the approver screen.
@@ -38,7 +38,7 @@ namespace GenericApp
             if (isAutorizator != null && !Convert.ToBoolean(isAutorizator))
             {
                 navigationDrawerList.ItemsSource = menuList;
-                Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(RequestView)))
+                Detail = new NavigationPage(new RequestView())
                 {
                     BarBackgroundColor = Color.FromHex(CTE.PRIMARY_COLOR),
                     BarTextColor = Color.FromHex(CTE.TEXT_COLOR)
@@ -47,7 +47,7 @@ namespace GenericApp
             else
             {
                 navigationDrawerList.ItemsSource = menuList;
-                Detail = new NavigationPage((Page)Activator.CreateInstance(typeof(AuthorizerView)))
+                Detail = new NavigationPage(new AuthorizerView())
                 {
                     BarBackgroundColor = Color.FromHex(CTE.PRIMARY_COLOR),
                     BarTextColor = Color.FromHex(CTE.TEXT_COLOR)
@@ -67,7 +67,7 @@ namespace GenericApp
 
             // The confirmation is queued without waiting; only the answer acts, so Detail stays as
             // it is.
-            if (item != null && item.Id == 4)
+            if (item != null && item.Id == CERRAR_SESION)
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
