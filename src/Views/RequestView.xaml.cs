@@ -1,9 +1,14 @@
+using System;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using GenericApp.Code;
+using GenericApp.Models;
+using GenericApp.ViewModels;
 
 namespace GenericApp.Views {
 
-	[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-	public partial class RequestView : global::Xamarin.Forms.ContentPage {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class RequestView : ContentPage {
 
 		/// <summary>
 		/// Static, so it is shared by every RequestView, but the constructor resets it. Each new
@@ -12,7 +17,7 @@ namespace GenericApp.Views {
 		/// </summary>
 		private static int _onAppearingCount;
 
-		private GenericApp.ViewModels.RequestHistoryViewModel model = new GenericApp.ViewModels.RequestHistoryViewModel();
+		private RequestHistoryViewModel model = new RequestHistoryViewModel();
 
 		public RequestView () {
 			this.InitializeComponent();
@@ -57,7 +62,7 @@ namespace GenericApp.Views {
 
 		async void listView_ItemSelected (object sender, SelectedItemChangedEventArgs e)
 		{
-			GenericApp.Models.SolicitudModel item = (GenericApp.Models.SolicitudModel)e.SelectedItem;
+			SolicitudModel item = (SolicitudModel)e.SelectedItem;
 
 			if (item == null) {
 				return;
@@ -66,7 +71,7 @@ namespace GenericApp.Views {
 			var request = await model.GetRequest(item);
 
 			// Closed requests open nothing, whatever their ESTATUS_SOLICITUD.
-			if (request.ESTATUS_INTERNO == Code.CTE.SOLICITUD_CERRADA) {
+			if (request.ESTATUS_INTERNO == CTE.SOLICITUD_CERRADA) {
 				return;
 			}
 
@@ -75,17 +80,15 @@ namespace GenericApp.Views {
 			if (request.ESTATUS_SOLICITUD == "APROBADA") {
 				// If an AddRequestForTravel page is already on top of the stack, a second tap does
 				// not push another one.
-				var stack = (this.Navigation.NavigationStack)[(this.Navigation.NavigationStack.Count - 1)];
-				var currentRequestView = stack.GetType();
-				var currentAddResquestForTravel = typeof(AddRequestForTravel);
+				var currentPage = this.Navigation.NavigationStack[this.Navigation.NavigationStack.Count - 1];
 
-				if (currentRequestView == currentAddResquestForTravel) {
+				if (currentPage.GetType() == typeof(AddRequestForTravel)) {
 					return;
 				}
 
 				AddRequestForTravel addRequestForTravel = new AddRequestForTravel(item.SOLICITUD_ID, request);
 				addRequestForTravel.Title = "Modificar solicitud";
-                addRequestForTravel.SetDisabled = Code.CTE.IS_DISABLED;
+                addRequestForTravel.SetDisabled = CTE.IS_DISABLED;
 
 				await this.Navigation.PushAsync(addRequestForTravel);
 
@@ -93,11 +96,9 @@ namespace GenericApp.Views {
 			}
 
 			if (request.ESTATUS_SOLICITUD == "CAPTURA") {
-                var stack = (this.Navigation.NavigationStack)[(this.Navigation.NavigationStack.Count - 1)];
-                var currentRequestView = stack.GetType();
-                var currentAddResquestForTravel = typeof(AddRequestForTravel);
+                var currentPage = this.Navigation.NavigationStack[this.Navigation.NavigationStack.Count - 1];
 
-                if (currentRequestView == currentAddResquestForTravel)
+                if (currentPage.GetType() == typeof(AddRequestForTravel))
                 {
                     return;
                 }
@@ -109,18 +110,16 @@ namespace GenericApp.Views {
                 addRequestForTravel.SetDisabled = "";
                 await this.Navigation.PushAsync(addRequestForTravel);
 			} else if (request.ESTATUS_SOLICITUD == "VALIDAR") {
-                var stack = (this.Navigation.NavigationStack)[(this.Navigation.NavigationStack.Count - 1)];
-                var currentRequestView = stack.GetType();
-                var currentAddResquestForTravel = typeof(AddRequestForTravel);
+                var currentPage = this.Navigation.NavigationStack[this.Navigation.NavigationStack.Count - 1];
 
-                if (currentRequestView == currentAddResquestForTravel)
+                if (currentPage.GetType() == typeof(AddRequestForTravel))
                 {
                     return;
                 }
 
                 AddRequestForTravel addRequestForTravel = new AddRequestForTravel(item.SOLICITUD_ID, request);
                 addRequestForTravel.Title = "Modificar solicitud";
-                addRequestForTravel.SetDisabled = Code.CTE.IS_DISABLED;
+                addRequestForTravel.SetDisabled = CTE.IS_DISABLED;
 
                 await this.Navigation.PushAsync(addRequestForTravel);
 
@@ -128,11 +127,9 @@ namespace GenericApp.Views {
 			}
             else if (request.ESTATUS_SOLICITUD == "DEPOSITADA")
             {
-				var stack = (this.Navigation.NavigationStack)[(this.Navigation.NavigationStack.Count - 1)];
-				var currentRequestView = stack.GetType();
-				var currentAddResquestForTravel = typeof(AddRequestForTravel);
+				var currentPage = this.Navigation.NavigationStack[this.Navigation.NavigationStack.Count - 1];
 
-				if (currentRequestView == currentAddResquestForTravel)
+				if (currentPage.GetType() == typeof(AddRequestForTravel))
 				{
                     return;
 				}
@@ -141,7 +138,7 @@ namespace GenericApp.Views {
 				// DEPOSITADA opens as a view-only page, so it gets a "Consultar" title instead of
 				// "Modificar".
 				addRequestForTravel.Title = "Consultar solicitud";
-				addRequestForTravel.SetDisabled = Code.CTE.IS_DISABLED;
+				addRequestForTravel.SetDisabled = CTE.IS_DISABLED;
 
 				await this.Navigation.PushAsync(addRequestForTravel);
 
@@ -151,7 +148,7 @@ namespace GenericApp.Views {
 
 		}
 
-		void Handle_FabClicked (object sender, System.EventArgs e)
+		void Handle_FabClicked (object sender, EventArgs e)
 		{
 			// The parameterless constructor starts a new request, with no SOLICITUD_ID or existing
 			// data.
