@@ -54,20 +54,20 @@ namespace GenericApp.Views
         async void Handle_ItemTapped(Object sender, ItemTappedEventArgs e)
         {
             if (e.Item == null) return;
-            SolicitudModel sol = (SolicitudModel)e.Item;
-            SolicitudModel s = await model.GetRequest(sol);
+            SolicitudModel item = (SolicitudModel)e.Item;
+            SolicitudModel request = await model.GetRequest(item);
             // A null result or an unmatched status falls through to the deselect below, while
             // every pushing branch returns before it.
-            if (s != null)
+            if (request != null)
             {
                 // The closed check comes before the status text, so a closed request always opens
                 // read-only whatever its status.
-                if (s.ESTATUS_INTERNO == CTE.SOLICITUD_CERRADA)
+                if (request.ESTATUS_INTERNO == CTE.SOLICITUD_CERRADA)
                 {
-                    var view = Navigation.NavigationStack;
+                    var stack = Navigation.NavigationStack;
                     // If a request page is already on top, a second tap does not push another one.
-                    if (view[view.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
-                    AddRequestForTravel add = new AddRequestForTravel(s.SOLICITUD_ID, s);
+                    if (stack[stack.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
+                    AddRequestForTravel add = new AddRequestForTravel(request.SOLICITUD_ID, request);
                     add.Title = "Consultar solicitud - cerrada";
                     add.SetDisabled = CTE.IS_DISABLED;
                     //SE LANZA LA PÁGINA
@@ -75,11 +75,11 @@ namespace GenericApp.Views
                     return;
                 }
 
-                else if (s.ESTATUS_SOLICITUD == "APROBADA")
+                else if (request.ESTATUS_SOLICITUD == "APROBADA")
                 {
-                    var view = Navigation.NavigationStack;
-                    if (view[view.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
-                    AddRequestForTravel add = new AddRequestForTravel(s.SOLICITUD_ID, s);
+                    var stack = Navigation.NavigationStack;
+                    if (stack[stack.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
+                    AddRequestForTravel add = new AddRequestForTravel(request.SOLICITUD_ID, request);
                     add.Title = "Consultar solicitud - aprobada";
                     add.SetDisabled = CTE.IS_DISABLED;
                     //SE LANZA LA PÁGINA
@@ -87,11 +87,11 @@ namespace GenericApp.Views
                     return;
                 }
 
-                else if (s.ESTATUS_SOLICITUD == "CAPTURA")
+                else if (request.ESTATUS_SOLICITUD == "CAPTURA")
                 {
-                    var view = Navigation.NavigationStack;
-                    if (view[view.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
-                    AddRequestForTravel add = new AddRequestForTravel(s.SOLICITUD_ID, s);
+                    var stack = Navigation.NavigationStack;
+                    if (stack[stack.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
+                    AddRequestForTravel add = new AddRequestForTravel(request.SOLICITUD_ID, request);
                     add.Title = "Pendiente por usuario";
                     add.SetDisabled = CTE.IS_DISABLED;
                     //SE LANZA LA PÁGINA
@@ -99,11 +99,11 @@ namespace GenericApp.Views
                     return;
                 }
 
-                else if (s.ESTATUS_SOLICITUD == "VALIDAR")
+                else if (request.ESTATUS_SOLICITUD == "VALIDAR")
                 {
-                    var view = Navigation.NavigationStack;
-                    if (view[view.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
-                    AddRequestForTravel add = new AddRequestForTravel(s.SOLICITUD_ID, s);
+                    var stack = Navigation.NavigationStack;
+                    if (stack[stack.Count - 1].GetType() == typeof(AddRequestForTravel)) { return; }
+                    AddRequestForTravel add = new AddRequestForTravel(request.SOLICITUD_ID, request);
                     add.Title = "Autorizar solicitud";
                     add.SetDisabled = CTE.IS_DISABLED;
                     // Only requests in VALIDAR open with authorization enabled.
