@@ -139,7 +139,7 @@ namespace GenericApp.ContentPages
                     // default.
                     if (item.NOTAS != null && item.NOTAS != "")
                     {
-                        objComprobanteMovilModel.NOTAS = item.NOTAS != null ? item.NOTAS : "";
+                        objComprobanteMovilModel.NOTAS = item.NOTAS;
                     }
                     objComprobanteMovilModel.CONCEPTO = item.CONCEPTO;
                     objComprobanteMovilModel.CONCEPTO_ID = item.CONCEPTO_ID;
@@ -151,7 +151,7 @@ namespace GenericApp.ContentPages
                     if (item.BASE64FILE2 != null && item.BASE64FILE2 != "")
                     {
                         objComprobanteMovilModel.BASE64FILE2 = item.BASE64FILE2;
-                    };
+                    }
                     objComprobanteMovilModel.FECHA_GASTO = Convert.ToDateTime(item.FECHA_GASTO);
 
                     var token = Application.Current.Properties[CTE.SESSION_TOKEN].ToString();
@@ -163,11 +163,11 @@ namespace GenericApp.ContentPages
 
                     // Each request uses its own client, carrying the JSON Accept header and the
                     // session bearer token; it is released after this receipt.
-                    using HttpClient httpClient2 = new HttpClient();
-                    httpClient2.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                    httpClient2.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                    using HttpClient httpClient = new HttpClient();
+                    httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                    httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                    using var response = await httpClient2.PostAsync(sUrl, content);
+                    using var response = await httpClient.PostAsync(sUrl, content);
 
                     // A non-success status counts neither as sent nor as rejected. The receipt
                     // stays stored and is retried on the next send.
@@ -176,7 +176,7 @@ namespace GenericApp.ContentPages
                         var responseData = response.Content.ReadAsStringAsync().Result;
 
                         RETURN_DATA returnData = null;
-                        JToken data = JToken.Parse(responseData.ToString());
+                        JToken data = JToken.Parse(responseData);
                         // The server may answer with a single object or an array. For an array,
                         // only the first element is used.
                         if (data.Type != JTokenType.Array)
@@ -185,7 +185,7 @@ namespace GenericApp.ContentPages
                         }
                         else
                         {
-                            returnData = JsonConvert.DeserializeObject<List<RETURN_DATA>>(responseData.ToString())[0];
+                            returnData = JsonConvert.DeserializeObject<List<RETURN_DATA>>(responseData)[0];
                         }
 
                         // Only the success code removes the receipt. Any other code counts as
