@@ -15,7 +15,7 @@ namespace GenericApp.ContentPages
         Entry password;
         Entry confirmPassword;
 
-        public CreateAccountPage(ILoginManager ifzloginManager)
+        public CreateAccountPage(ILoginManager loginManager)
         {
             var loginButton = new Button
             {
@@ -39,7 +39,7 @@ namespace GenericApp.ContentPages
                 else
                 {
                     DisplayAlert("Aviso", "La cuenta ha sido creada", "Ok");
-                    ifzloginManager.ShowMainPage();
+                    loginManager.ShowMainPage();
                 }
             };
 

@@ -16,13 +16,13 @@ namespace GenericApp.ContentPages
         ContentPage login;
         ContentPage create;
 
-        public LoginModalPage(ILoginManager ifazLoginManager)
+        public LoginModalPage(ILoginManager loginManager)
         {
 
             // Each page is built once, so switching back and forth shows the same instances with
             // their entered text.
-            login = new LoginPage(ifazLoginManager);
-            create = new CreateAccountPage(ifazLoginManager);
+            login = new LoginPage(loginManager);
+            create = new CreateAccountPage(loginManager);
             this.Children.Add(login);
             this.Children.Add(create);
 

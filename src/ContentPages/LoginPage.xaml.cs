@@ -23,10 +23,10 @@ namespace GenericApp.ContentPages
         readonly XLabs.Forms.Controls.CheckBox passwordVisible;
 
         /// <summary>
-        /// ifazLoginManager is only called after a token is obtained. It opens the main screen, so
+        /// loginManager is only called after a token is obtained. It opens the main screen, so
         /// this page never navigates by itself.
         /// </summary>
-        public LoginPage(ILoginManager ifazLoginManager)
+        public LoginPage(ILoginManager loginManager)
         {
             var buttonLogin = new Button { Text = "Acceso al sistema" };
             buttonLogin.Clicked += async (sender, e) =>
@@ -112,7 +112,7 @@ namespace GenericApp.ContentPages
                         UserDialogs.Instance.HideLoading();
                         // Loading is hidden before navigating so the dialog does not stay over the
                         // main screen.
-                        ifazLoginManager.ShowMainPage();  
+                        loginManager.ShowMainPage();  
 
                     }
                     else
