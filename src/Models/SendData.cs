@@ -5,7 +5,7 @@ namespace GenericApp.Models
     /// <summary>
     /// Table name is fixed, so renaming the class keeps existing SQLite rows.
     /// </summary>
-    [TableAttribute("SendData")]
+    [Table("SendData")]
     public class SendData
     {
         /// <summary>

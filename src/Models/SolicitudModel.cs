@@ -34,8 +34,8 @@ namespace GenericApp.Models
         public string ESTATUS_SOLICITUD { get; set; }
         public string ESTATUS_FACTURACION { get; set; }
         public DateTime? FECHA_SOLICITUD { get; set; }
-        public System.String NUMERO_SINIESTRO { get; set; }
-        public System.String NUMERO_POLIZA { get; set; }
+        public string NUMERO_SINIESTRO { get; set; }
+        public string NUMERO_POLIZA { get; set; }
         public DateTime? FECHA_INICIO { get; set; }
         public DateTime? FECHA_FIN { get; set; }
         public DateTime? FECHA_REGISTRO { get; set; }

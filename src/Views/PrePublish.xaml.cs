@@ -30,11 +30,11 @@ namespace GenericApp.Views
         async void Continuar_Clicked(object sender, EventArgs e)
         {
             // Each click builds a fresh form page, so nothing carries over from an earlier visit.
-            var pathPage = new AddRequestForTravel();
+            var addRequestForTravel = new AddRequestForTravel();
 
             // Pushing keeps this notice on the navigation stack, so Back returns here. PushAsync
             // only works when this page is hosted inside a NavigationPage.
-            await this.Navigation.PushAsync(pathPage);
+            await this.Navigation.PushAsync(addRequestForTravel);
         }
     }
 }
