@@ -144,8 +144,7 @@ namespace GenericApp
         {
             try
             {
-                var id = Con.Insert(this);
-                return id;
+                return Con.Insert(this);
             }
             catch (Exception ex)
             {
@@ -175,8 +174,7 @@ namespace GenericApp
 
                 // Execute returns the number of affected rows, not the new ID, so a successful
                 // insert gives 1.
-                var id = Con.Execute(sql, param);
-                return id;
+                return Con.Execute(sql, param);
             }
             catch (Exception ex)
             {

@@ -144,8 +144,7 @@ namespace GenericApp
             param.Add("@Username", u.Username);
             param.Add("@Active", u.Active);
 
-            RV<Int32> rv = Exec(sql, param);
-            return rv;
+            return Exec(sql, param);
         }
 
         /// <summary>
@@ -160,8 +159,7 @@ namespace GenericApp
 
                 var param = new DynamicParameters();
                 param.Add("@ID", userID);
-                var returnValue = Connection.Execute(sql, param);
-                return returnValue;
+                return Connection.Execute(sql, param);
             }
             catch (Exception )
             {

@@ -47,7 +47,7 @@ namespace GenericApp
                 AlreadyFaded = true;
                 e.Cancel = true;
        
-                var anim = new System.Windows.Media.Animation.DoubleAnimation(0, (Duration)TimeSpan.FromMilliseconds(1000));
+                var anim = new System.Windows.Media.Animation.DoubleAnimation(0, TimeSpan.FromMilliseconds(1000));
                 anim.Completed += anim_Completed;
                 this.BeginAnimation(UIElement.OpacityProperty, anim);
             }
