@@ -17,14 +17,14 @@ namespace GenericApp.ContentPages
 
         public CreateAccountPage(ILoginManager loginManager)
         {
-            var loginButton = new Button
+            var createButton = new Button
             {
                 Text = "Crear Cuenta"
             };
 
             // The handler reads the entry fields at click time, so it can be wired up before those
             // fields are assigned below.
-            loginButton.Clicked += (sender, e) =>
+            createButton.Clicked += (sender, e) =>
             {
                 // An empty value in any of the three entries blocks creation and shows the retry
                 // alert.
@@ -95,7 +95,7 @@ namespace GenericApp.ContentPages
                 Text = "Confirma el password"
             });
             layout.Children.Add(confirmPassword);
-            layout.Children.Add(loginButton);
+            layout.Children.Add(createButton);
             layout.Children.Add(cancelButton);
 
 
